@@ -46,7 +46,7 @@ namespace TorvoRix
         public int Position => MemberInfoStrategy.PositionValue;
         private IMemberInfoStrategy MemberInfoStrategy { get; }
 
-        public bool IsDefined<T>(bool inherit) where T : Attribute
+        public bool IsDefined<T>(bool inherit = false) where T : Attribute
         {
             return MemberInfoStrategy.IsDefined<T>(inherit);
         }

@@ -13,6 +13,6 @@ namespace TorvoRix
     internal static class StringConstants
     {
         public const char NullTerminator = '\0';
-        public static readonly Encoding DefaultEncoding = Encoding.GetEncoding(1252) ?? throw new NotSupportedException("Code page 1252 could not be loaded!");
+        public static readonly Encoding DefaultEncoding = CodePagesEncodingProvider.Instance.GetEncoding(1252) ?? throw new NotSupportedException("Code page 1252 could not be loaded!");
     }
 }

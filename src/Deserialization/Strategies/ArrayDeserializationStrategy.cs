@@ -1,6 +1,7 @@
 /*
  * Shared base for array member readers. It holds the member description and the input bytes, and
- * builds one element reader at a time from whatever remaining bytes the subclass passes in.
+ * reads the number of elements the subclass asks for, building one element reader at a time from
+ * the bytes that remain after the elements before it.
  * Composite elements each get a newly created instance of the element type to fill, so that type
  * needs a parameterless constructor that Activator can call.
  */
@@ -18,6 +19,20 @@ namespace TorvoRix.Deserialization.Strategies
         }
         protected SelreroMemberInfo SelreroMemberInfo { get; }
         protected byte[] SelreroBytes { get; }
+        public int ReadByteCount { get; private set; }
+        protected Array DeserializeElements(int length)
+        {
+            Array array = Array.CreateInstance(SelreroMemberInfo.GetElementType(), length);
+            int offset = 0;
+            for (int index = 0; index < length; index++)
+            {
+                IDeserializationStrategy elementDeserializationStrategy = DetermineElementDeserializationStrategy(SelreroBytes[offset..]);
+                array.SetValue(elementDeserializationStrategy.Deserialize(), index);
+                offset += elementDeserializationStrategy.ReadByteCount;
+            }
+            ReadByteCount = offset;
+            return array;
+        }
         protected IDeserializationStrategy DetermineElementDeserializationStrategy(byte[] remainingBytes)
         {
             // The element kind and element type come from the member, so all elements of one array
