@@ -1,7 +1,7 @@
 /*
  * Deserialize and DeserializeInto through SelreroSerialUtilities: what Serialize wrote reads back
- * equal, for a composite holding every member kind and for each simple, enum and struct entry type,
- * then the reader rules and error paths.
+ * equal, for a composite holding every member kind, for each simple, enum and struct entry type and
+ * for reference lengths with a short source, then the reader rules and error paths.
  */
 using Xunit;
 
@@ -66,6 +66,10 @@ namespace TorvoRix.Tests
             var target = new Pair();
             SelreroSerialUtilities.DeserializeInto(ref target, SelreroSerialUtilities.Serialize(pair));
             Assert.Equal(pair, target);
+            // A reference length whose source is a short rather than an int.
+            var shortReference = RoundTrip(new ShortReference { Length = 2, Text = "ab", Values = new byte[] { 1, 2 } });
+            Assert.Equal("ab", shortReference.Text);
+            Assert.Equal(new byte[] { 1, 2 }, shortReference.Values);
         }
 
         [Fact]

@@ -69,6 +69,14 @@ namespace TorvoRix.Tests
     }
 
     [SelreroSerializable]
+    public class ShortReference
+    {
+        [SelreroField(0)] public short Length;
+        [SelreroField(1), ReferenceLength(nameof(Length), 4)] public string Text;
+        [SelreroField(2), ReferenceLength(nameof(Length), 4)] public byte[] Values;
+    }
+
+    [SelreroSerializable]
     public class Node
     {
         public Node(int value) => Value = value;

@@ -21,8 +21,8 @@ namespace TorvoRix.Deserialization.Strategies
         private int GetReferenceLength()
         {
             string memberName = SelreroMemberInfo.GetCustomAttribute<ReferenceLengthAttribute>().SourceName;
-            // Reads the source as the writer does: the first member with the name, unboxed as int.
-            return (int)new SelreroMemberInfo(Instance.GetType().GetMember(memberName).First()).GetValue(Instance);
+            // Reads the source as the writer does: the first member with the name, converted to int.
+            return System.Convert.ToInt32(new SelreroMemberInfo(Instance.GetType().GetMember(memberName).First()).GetValue(Instance));
         }
     }
 }

@@ -27,9 +27,9 @@ namespace TorvoRix.Serialization.Strategies
         private int GetReferenceLength()
         {
             string memberName = SelreroMemberInfo.GetCustomAttribute<ReferenceLengthAttribute>().SourceName;
-            // Takes the first member with the source name and unboxes its value as int. A source
-            // of any other type fails the cast, and an unknown name makes First throw.
-            return (int)new SelreroMemberInfo(Instance.GetType().GetMember(memberName).First()).GetValue(Instance);
+            // Takes the first member with the source name and converts its integer value to int;
+            // an unknown name makes First throw.
+            return System.Convert.ToInt32(new SelreroMemberInfo(Instance.GetType().GetMember(memberName).First()).GetValue(Instance));
         }
     }
 }
