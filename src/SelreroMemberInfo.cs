@@ -2,8 +2,8 @@
  * Wraps a reflected field or property behind one interface, so the rest of the serializer reads
  * names, types, positions, attributes and values without caring which it is. The constructor picks
  * a field or property strategy once, and every member then forwards to it. GetValue and SetValue
- * add exact type checks before the reflection call. Position throws TypeException when the member
- * lacks the field attribute.
+ * check the instance against the declaring type and SetValue the value's exact type before the
+ * reflection call. Position throws TypeException when the member lacks the field attribute.
  */
 using System;
 using System.Reflection;
@@ -58,10 +58,9 @@ namespace TorvoRix
 
         public object GetValue(object instance)
         {
-            // The check is exact equality, not assignability. A member declared on base class B
-            // rejects an instance of derived class D, because DeclaringType is B while GetType
-            // returns D.
-            if (instance.GetType() != DeclaringType)
+            // The instance may be of the declaring type or derived from it, so a member declared on
+            // base class B is read from an instance of derived class D.
+            if (!DeclaringType.IsInstanceOfType(instance))
                 throw new ArgumentException(
                     $"Expected instance of type {DeclaringType}, but received {instance.GetType()}!",
                     nameof(instance));
@@ -70,7 +69,7 @@ namespace TorvoRix
 
         public void SetValue(object instance, object value)
         {
-            if (instance.GetType() != DeclaringType)
+            if (!DeclaringType.IsInstanceOfType(instance))
                 throw new ArgumentException(
                     $"Expected instance of type {DeclaringType.Name}, but received {instance.GetType().Name}!",
                     nameof(instance));

@@ -2,8 +2,9 @@
  * Checks a type against every serialization rule before it is used and remembers each type that
  * passed, so later calls return at once. Validate holds one lock for the whole run. Nested
  * composite members are validated by calling Validate again on the same thread, which the
- * reentrant lock permits. A nested type is recorded as soon as its own checks pass, even if the
- * outer type later fails, and every failed rule throws ConstraintException.
+ * reentrant lock permits; a type that is met again while its own checks run nests itself and is
+ * rejected. A nested type is recorded as soon as its own checks pass, even if the outer type later
+ * fails, and every failed rule throws ConstraintException.
  */
 using System;
 using System.Collections.Generic;
@@ -22,7 +23,12 @@ namespace TorvoRix.Validation
         private static HashSet<Type> ValidatedTypes { get; } = new HashSet<Type>();
 
         /// <summary>
-        /// Guarantees serial access to the validated types hash set.
+        /// Holds the types whose checks are running, so a type nested in itself is rejected.
+        /// </summary>
+        private static HashSet<Type> TypesInValidation { get; } = new HashSet<Type>();
+
+        /// <summary>
+        /// Guarantees serial access to the validated and in-validation type hash sets.
         /// </summary>
         private static object ValidatedTypeLock { get; } = new object();
 
@@ -39,9 +45,21 @@ namespace TorvoRix.Validation
                 if (ValidatedTypes.Contains(target))
                     return;
 
+                // A type met again while its own checks run contains itself, directly or through
+                // nested types, and could never end.
+                if (!TypesInValidation.Add(target))
+                    throw new ConstraintException($"Type {target.Name} contains itself!");
+
                 // If any check throws, the type is not added, so the next call runs every check
                 // again.
-                RunAllChecks(target);
+                try
+                {
+                    RunAllChecks(target);
+                }
+                finally
+                {
+                    TypesInValidation.Remove(target);
+                }
 
                 ValidatedTypes.Add(target);
             }
@@ -223,7 +241,7 @@ namespace TorvoRix.Validation
         private static void CheckNestedComplexTypes(Type type)
         {
             // Recurses into each composite-typed member, which validates and caches that type in
-            // turn under the same lock.
+            // turn under the same lock, or rejects it when it is still being validated.
             foreach (var member in type.GetSelreroMembers().Where(m => m.GetMemberKind() == MemberKind.CompositeType))
             {
                 Validate(member.Type);

@@ -1,7 +1,8 @@
 /*
  * Deserialize and DeserializeInto through SelreroSerialUtilities: what Serialize wrote reads back
- * equal, for a composite holding every member kind, for each simple, enum and struct entry type and
- * for reference lengths with a short source, then the reader rules and error paths.
+ * equal, for a composite holding every member kind or inheriting members, for each simple, enum and
+ * struct entry type and for reference lengths with a short source, then the reader rules and error
+ * paths.
  */
 using Xunit;
 
@@ -29,6 +30,9 @@ namespace TorvoRix.Tests
         {
             var sample = AllKinds.Sample();
             AssertEqual(sample, RoundTrip(sample));
+            // Members declared on a base class of the serialized type.
+            var derived = RoundTrip(new Derived { Id = 5, Extra = -3 });
+            Assert.Equal((5, (short)-3), (derived.Id, derived.Extra));
         }
 
         [Fact]

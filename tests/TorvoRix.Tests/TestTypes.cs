@@ -88,4 +88,21 @@ namespace TorvoRix.Tests
     {
         [SelreroField(0), FixedLength(1)] public Node[] Nodes;
     }
+
+    public class Base
+    {
+        [SelreroField(0)] public int Id;
+    }
+
+    [SelreroSerializable]
+    public class Derived : Base
+    {
+        [SelreroField(1)] public short Extra { get; set; }
+    }
+
+    [SelreroSerializable]
+    public class VariableElements
+    {
+        [SelreroField(0), FixedLength(2)] public VariableString[] Items;
+    }
 }

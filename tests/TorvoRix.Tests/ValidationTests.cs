@@ -26,6 +26,7 @@ namespace TorvoRix.Tests
         [SelreroSerializable] public class SourceAfterMember { [SelreroField(0), ReferenceLength(nameof(N), 2)] public string A; [SelreroField(1)] public int N; }
         [SelreroSerializable] public class NoDefaultConstructor { public NoDefaultConstructor(int a) => A = a; [SelreroField(0)] public int A; }
         [SelreroSerializable] public class InvalidNested { [SelreroField(0)] public StringWithoutLength A; }
+        [SelreroSerializable] public class SelfNesting { [SelreroField(0)] public SelfNesting A; }
 
         [Theory]
         [InlineData(typeof(NotMarked))]
@@ -45,6 +46,7 @@ namespace TorvoRix.Tests
         [InlineData(typeof(SourceAfterMember))]
         [InlineData(typeof(NoDefaultConstructor))]
         [InlineData(typeof(InvalidNested))]
+        [InlineData(typeof(SelfNesting))]
         public void DetermineSize_RefusesTypeBreakingARule(Type type)
         {
             Assert.Throws<ConstraintException>(() => SelreroSerialUtilities.DetermineSize(type));

@@ -3,7 +3,7 @@
  * element. The count comes either from a fixed-length attribute or from the maximum declared by a
  * reference-length attribute. The element size comes from a simple, enum or composite size
  * strategy chosen by the element type. The result is flagged fixed only when the member carries
- * the fixed-length attribute.
+ * the fixed-length attribute and the element size is fixed.
  */
 using System;
 using TorvoRix;
@@ -24,8 +24,8 @@ namespace TorvoRix.SizeDetermination.Strategies
             SizeInformation elementSizeInformation = DetermineElementSizeStrategy().GetSizeInformation();
             // Example: a fixed array of 3 ints gives 3 * 4 = 12 bytes, flagged fixed. A
             // reference-length array with maximum 10 of shorts gives 10 * 2 = 20 bytes, not fixed,
-            // as an upper bound.
-            return new SizeInformation(IsFixedLengthArray(), length*elementSizeInformation.Size);
+            // as an upper bound, and so does a fixed array whose element size is an upper bound.
+            return new SizeInformation(IsFixedLengthArray() && elementSizeInformation.IsFixedSize, length*elementSizeInformation.Size);
         }
         private int DetermineLength()
         {
