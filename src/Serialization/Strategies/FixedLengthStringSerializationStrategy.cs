@@ -11,13 +11,13 @@ namespace TorvoRix.Serialization.Strategies
         }
         byte[] ISerializationStrategy.Serialize()
         {
-            string terminatedString = Value + '\0';
+            string terminatedString = Value + StringConstants.NullTerminator;
             int fixedLength = GetFixedLength();
             int length = terminatedString.Length;
             // Example: with fixed length 5, "AB" becomes A, B and three nulls, while "ABCDE" needs
             // six characters with its terminator and throws.
             if (length > fixedLength) throw new FieldLengthException($"Length {length} exceeds fixed length of {fixedLength}!");
-            string paddedString = terminatedString.PadRight(fixedLength, '\0');
+            string paddedString = terminatedString.PadRight(fixedLength, StringConstants.NullTerminator);
             // Lengths are checked in characters, so the byte count matches the fixed length only
             // if the default encoding uses one byte per character.
             return StringConstants.DefaultEncoding.GetBytes(paddedString);

@@ -21,7 +21,7 @@ namespace TorvoRix.Serialization.Strategies
             if (length > referenceLength) throw new FieldLengthException($"Length {length} exceeds reference maximum length of {referenceLength}");
             // Example: with reference length 4, "AB" becomes A, B, null, null, and "ABCD" fills
             // the field with no null; a reference length of 0 allows only the empty string.
-            string paddedString = Value.PadRight(referenceLength, '\0');
+            string paddedString = Value.PadRight(referenceLength, StringConstants.NullTerminator);
             return StringConstants.DefaultEncoding.GetBytes(paddedString);
         }
         private int GetReferenceLength()

@@ -16,7 +16,7 @@ namespace TorvoRix.Serialization.Strategies
             // The limit applies to the text without its terminator; with maximum 3, "ABC" passes
             // and produces four characters including the null.
             if (length > maximumLength) throw new FieldLengthException($"Length {length} exceeds variable maximum length of {maximumLength}");
-            return StringConstants.DefaultEncoding.GetBytes(Value + '\0');
+            return StringConstants.DefaultEncoding.GetBytes(Value + StringConstants.NullTerminator);
         }
         private int GetMaximumLength()
         {
