@@ -28,7 +28,7 @@ namespace TorvoRix
         public static byte[] Serialize(object serializable)
         {
             if (serializable == null)
-                throw new ArgumentNullException(nameof(serializable), $"Object must not be null!");
+                throw new ArgumentNullException(nameof(serializable), "Object must not be null!");
 
             // Validates GetType rather than a declared type, so an instance of a derived class is
             // checked against its own attributes.

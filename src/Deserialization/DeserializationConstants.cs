@@ -3,7 +3,6 @@
  * unchanged. It covers the same eleven types as SimpleTypeSizeStrategy. Unlike the serialization
  * side, which switches on a boxed value, it chooses by Type because no value exists yet.
  */
-using TorvoRix;
 using TorvoRix.Deserialization.Strategies;
 namespace TorvoRix.Deserialization
 {

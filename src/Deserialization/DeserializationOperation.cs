@@ -5,8 +5,6 @@
  * composite strategy receives the instance, so simple and enum results come from the bytes alone.
  */
 using System;
-using TorvoRix;
-using TorvoRix.Deserialization;
 using TorvoRix.Deserialization.Strategies;
 namespace TorvoRix.Deserialization
 {

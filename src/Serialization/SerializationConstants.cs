@@ -3,7 +3,6 @@
  * so the value is unboxed to its exact type and passed to the matching writer. Any type not listed
  * reaches the default arm and throws.
  */
-using TorvoRix;
 using TorvoRix.Serialization.Strategies;
 namespace TorvoRix.Serialization
 {

@@ -4,7 +4,6 @@
  * and arrays have no top-level strategy here; they are serialized only as members of a composite.
  */
 using System;
-using TorvoRix;
 using TorvoRix.Serialization.Strategies;
 namespace TorvoRix.Serialization
 {

@@ -6,8 +6,6 @@
  * needs a parameterless constructor that Activator can call.
  */
 using System;
-using TorvoRix;
-using TorvoRix.Deserialization;
 namespace TorvoRix.Deserialization.Strategies
 {
     internal abstract class ArrayDeserializationStrategy

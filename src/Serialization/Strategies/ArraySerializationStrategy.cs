@@ -5,7 +5,6 @@
  * DetermineElementSerializationStrategy for each element.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal abstract class ArraySerializationStrategy

@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal sealed class CompositeTypeSerializationStrategy : ISerializationStrategy

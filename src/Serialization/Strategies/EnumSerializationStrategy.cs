@@ -4,7 +4,6 @@
  * four little-endian bytes.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal sealed class EnumSerializationStrategy : ISerializationStrategy

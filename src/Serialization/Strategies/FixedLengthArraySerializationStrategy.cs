@@ -4,7 +4,6 @@
  * padding is written.
  */
 using System.Collections.Generic;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal sealed class FixedLengthArraySerializationStrategy : ArraySerializationStrategy, ISerializationStrategy

@@ -6,7 +6,6 @@
  */
 using System.Collections.Generic;
 using System.Linq;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal sealed class ReferenceLengthArraySerializationStrategy : ArraySerializationStrategy, ISerializationStrategy

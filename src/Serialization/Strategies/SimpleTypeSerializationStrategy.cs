@@ -3,7 +3,6 @@
  * Serialize reverses them on big-endian machines so that the output is little-endian.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal abstract class SimpleTypeSerializationStrategy<T> : ISerializationStrategy where T : struct

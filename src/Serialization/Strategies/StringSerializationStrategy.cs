@@ -2,7 +2,6 @@
  * Shared base for string member writers: it reads the member's value from the owning instance and
  * requires it to be a string, which also rejects null.
  */
-using TorvoRix;
 namespace TorvoRix.Serialization.Strategies
 {
     internal abstract class StringSerializationStrategy

@@ -6,7 +6,6 @@
  * the fixed-length attribute and the element size is fixed.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.SizeDetermination.Strategies
 {
     internal class ArraySizeStrategy : ISizeStrategy

@@ -6,7 +6,6 @@
  */
 using System;
 using System.Linq;
-using TorvoRix;
 namespace TorvoRix.SizeDetermination.Strategies
 {
     internal class CompositeSizeStrategy : ISizeStrategy

@@ -3,7 +3,6 @@
  * SimpleTypeSizeStrategy; for example, an enum backed by ushort yields 2 bytes, flagged fixed.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.SizeDetermination.Strategies
 {
     internal class EnumSizeStrategy : ISizeStrategy

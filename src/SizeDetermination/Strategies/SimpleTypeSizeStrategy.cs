@@ -4,7 +4,6 @@
  * integers and double.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.SizeDetermination.Strategies
 {
     internal sealed class SimpleTypeSizeStrategy : ISizeStrategy

@@ -5,7 +5,6 @@
  * figures are upper bounds rather than exact sizes.
  */
 using System;
-using TorvoRix;
 namespace TorvoRix.SizeDetermination.Strategies
 {
     internal class StringSizeStrategy : ISizeStrategy
