@@ -55,14 +55,14 @@ namespace TorvoRix.SizeDetermination
         {
             ISizeStrategy sizeStrategy;
 
-            if (type is Type target)
+            if (type != null)
             {
-                if (target.IsSimpleType())
-                    sizeStrategy = new SimpleTypeSizeStrategy(target);
-                else if (target.IsEnumType())
-                    sizeStrategy = new EnumSizeStrategy(target);
-                else if (target.IsCompositeType())
-                    sizeStrategy = new CompositeSizeStrategy(target);
+                if (type.IsSimpleType())
+                    sizeStrategy = new SimpleTypeSizeStrategy(type);
+                else if (type.IsEnumType())
+                    sizeStrategy = new EnumSizeStrategy(type);
+                else if (type.IsCompositeType())
+                    sizeStrategy = new CompositeSizeStrategy(type);
                 else throw new TypeException($"No entry point size strategy found for type {type.Name}!");
             }
             else throw new TypeException("No entry point size strategy found for null!");
