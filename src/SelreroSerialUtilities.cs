@@ -15,8 +15,8 @@ using System;
 namespace TorvoRix
 {
     /// <summary>
-    /// The utility class that provides methods for fulfilling the assignment's requirements.
-    /// It is the interface to serialization and deserialization operations.
+    /// The utility class that is the interface to serialization, deserialization and size
+    /// determination operations.
     /// </summary>
     public static class SelreroSerialUtilities
     {

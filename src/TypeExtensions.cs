@@ -114,7 +114,7 @@ namespace TorvoRix
         /// <summary>
         /// Determines whether the given type is an entry point type for serialization and deserialization.
         /// </summary>
-        /// <param name="type">to check entry pointness or channelness of</param>
+        /// <param name="type">to check entry pointness of</param>
         /// <returns>whether the type is a serialization or deserialization entry point as per the selrero context</returns>
         internal static bool IsEntryType(this Type type)
         {
